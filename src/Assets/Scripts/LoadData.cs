@@ -1,0 +1,63 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LoadData : MonoBehaviour
+{
+    [SerializeField]
+    private Text text;
+
+    private float updateTime = 7.5f;
+
+    private string InsertURLUpWEB = "scores.example/Select.php";
+    private string InsertURLUpPC = "testscores.example/Select.php";
+
+    public string[] splitted;
+
+    public IEnumerator Start()
+    {
+        int i = 0;
+        WWW data = new WWW(InsertURLUpPC);     //  Lädt die Daten in ein Array
+        yield return data;
+        text.text = "";
+
+        string[] fDataString = data.text.Split(new char[] { '|' });
+        for (i = 0; i < fDataString.Length - 1; i++)
+        {
+            text.text += fDataString[i] + "\n\n";
+        }
+    }
+
+    private void Update()
+    {
+        if (updateTime <= 0) 
+        {
+            loadData();
+            updateTime = 7.5f;
+        } 
+        else 
+        {
+            updateTime -= Time.deltaTime;
+        }
+    }
+
+    public IEnumerator data() 
+    {
+        int i = 0;
+        WWW data = new WWW(InsertURLUpPC);     //  Lädt die Daten in ein Array
+        yield return data;
+        text.text = "";
+
+        string[] fDataString = data.text.Split(new char[] { '|' });
+        for (i = 0; i < fDataString.Length - 1; i++)
+        {
+            text.text += fDataString[i] + "\n\n";
+        }
+    }
+
+    public void loadData() 
+    {
+        StartCoroutine(data());
+        StopCoroutine(data());
+    }
+}

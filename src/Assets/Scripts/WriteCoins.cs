@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WriteCoins : MonoBehaviour
+{
+    public Text text;
+    void Start()
+    {
+        text.text = $"Coins: {PlayerPrefs.GetInt("CoinsGesamt")}";
+    }
+}
