@@ -2,6 +2,7 @@
 // and their fields set as the scene files would set them.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 
@@ -40,6 +41,12 @@ public static class Scenes
         return Make(name).AddComponent<Text>();
     }
 
+    public static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
@@ -66,6 +73,15 @@ public static class Scenes
     {
         var contact = new ContactPoint2D { normal = Vector2.up };
         who.SendMessage("OnCollisionStay2D", new Collision2D { collider = on.GetComponent<Collider2D>(), contacts = new[] { contact } });
+    }
+
+    // Springt beim Fallen: die Geschwindigkeit nach oben danach
+    public static float Jump(Rigidbody2D body)
+    {
+        body.velocity = new Vector2(body.velocity.x, -1);
+        Tap(KeyCode.Space);
+        Engine.Frame();
+        return body.velocity.y;
     }
 
     private static void MainMenu()

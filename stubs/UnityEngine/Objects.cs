@@ -7,257 +7,217 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class SerializeField : Attribute
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
+}
+
+public class Object
+{
+    internal bool destroyed;
+
+    public static void Destroy(Object obj)
     {
+        obj.destroyed = true;
+    }
+}
+
+public class GameObject : Object
+{
+    internal static List<GameObject> all = new List<GameObject>();
+    internal List<Component> components = new List<Component>();
+
+    public string tag = "Untagged";
+    public bool activeSelf = true;
+    public Transform transform = new Transform();
+    public Scene scene = SceneManager.GetActiveScene();
+
+    public GameObject(string name)
+    {
+        all.Add(this);
     }
 
-    public class Object
+    public void SetActive(bool value)
     {
-        internal bool destroyed;
-
-        public static void Destroy(Object obj)
-        {
-            obj.destroyed = true;
-        }
+        activeSelf = value;
     }
 
-    public class GameObject : Object
+    public T AddComponent<T>() where T : Component, new()
     {
-        internal static List<GameObject> all = new List<GameObject>();
-        internal List<Component> components = new List<Component>();
-
-        public string name;
-        public string tag = "Untagged";
-        public bool activeSelf = true;
-        public Transform transform = new Transform();
-        public Scene scene = SceneManager.GetActiveScene();
-
-        public GameObject(string name)
-        {
-            this.name = name;
-            all.Add(this);
-        }
-
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
-
-        public T AddComponent<T>() where T : Component, new()
-        {
-            var component = new T { gameObject = this };
-            components.Add(component);
-            return component;
-        }
-
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return all.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.tag == tag);
-        }
-
-        // Wie der Host Nachrichten zustellt, etwa OnTriggerEnter2D von der Physik
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
-            {
-                behaviour.Call(methodName, value);
-            }
-        }
+        var component = new T { gameObject = this };
+        components.Add(component);
+        return component;
     }
 
-    public class Component : Object
+    public T GetComponent<T>()
     {
-        public GameObject gameObject;
-
-        public Transform transform => gameObject.transform;
-
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return gameObject.CompareTag(tag);
-        }
+        return components.OfType<T>().FirstOrDefault();
     }
 
-    public class Behaviour : Component
+    public bool CompareTag(string tag)
     {
-        public bool enabled = true;
+        return this.tag == tag;
     }
 
-    public class MonoBehaviour : Behaviour
+    public static GameObject FindGameObjectWithTag(string tag)
     {
-        internal bool started;
-        private List<Coroutine> routines = new List<Coroutine>();
-
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            var coroutine = new Coroutine { routine = routine, frame = Engine.frame };
-            if (coroutine.Step())
-            {
-                routines.Add(coroutine);
-            }
-            return coroutine;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            routines.RemoveAll(c => c.routine == routine);
-        }
-
-        internal void Call(string name, params object[] args)
-        {
-            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            var method = GetType().GetMethod(name, flags, null, args.Select(a => a.GetType()).ToArray(), null);
-            if (method != null && method.Invoke(this, args) is IEnumerator routine)
-            {
-                StartCoroutine(routine);
-            }
-        }
-
-        internal void RunCoroutines()
-        {
-            routines.RemoveAll(c => !c.Tick());
-        }
+        return all.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.tag == tag);
     }
 
-    public class Coroutine
+    // Wie der Host Nachrichten zustellt, etwa OnTriggerEnter2D von der Physik
+    public void SendMessage(string methodName, object value)
     {
-        internal IEnumerator routine;
-        internal int frame;
-        private float wait;
-
-        internal bool Step()
+        foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
         {
-            if (!routine.MoveNext())
-            {
-                return false;
-            }
-            wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
-            return true;
-        }
-
-        internal bool Tick()
-        {
-            if (frame == Engine.frame)
-            {
-                return true;
-            }
-            wait -= Time.deltaTime;
-            return wait > 0 || Step();
-        }
-    }
-
-    public class WaitForSeconds
-    {
-        internal float seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            this.seconds = seconds;
-        }
-    }
-
-    public class Transform
-    {
-        public Vector3 position;
-        public Vector3 localScale = new Vector3(1, 1, 1);
-        public Vector3 eulerAngles;
-
-        public void Rotate(Vector3 eulers)
-        {
-            eulerAngles = new Vector3((eulerAngles.x + eulers.x) % 360, (eulerAngles.y + eulers.y) % 360, (eulerAngles.z + eulers.z) % 360);
-        }
-    }
-
-    // Der Host: Unitys Player, der die Szenen baut und die Frames laufen lässt
-    public static class Engine
-    {
-        public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        internal static int frame;
-
-        // Ein Frame: Szenenwechsel, Start, FixedUpdate, Update, dann die Coroutinen
-        public static void Frame()
-        {
-            SceneManager.Load();
-            frame++;
-            Each(b =>
-            {
-                if (!b.started)
-                {
-                    b.started = true;
-                    b.Call("Start");
-                }
-            });
-            Each(b => b.Call("FixedUpdate"));
-            Each(b => b.Call("Update"));
-            Each(b => b.RunCoroutines());
-            GameObject.all.RemoveAll(o => o.destroyed);
-            Input.down.Clear();
-        }
-
-        private static void Each(Action<MonoBehaviour> action)
-        {
-            foreach (var o in GameObject.all.ToArray())
-            {
-                foreach (var behaviour in o.components.OfType<MonoBehaviour>().ToArray())
-                {
-                    if (o.activeSelf && !o.destroyed)
-                    {
-                        action(behaviour);
-                    }
-                }
-            }
+            behaviour.Call(methodName, value);
         }
     }
 }
 
-namespace UnityEngine.SceneManagement
+public class Component : Object
 {
-    public struct Scene
+    public GameObject gameObject;
+
+    public Transform transform => gameObject.transform;
+
+    public T GetComponent<T>()
     {
-        public string name;
+        return gameObject.GetComponent<T>();
     }
 
-    public static class SceneManager
+    public bool CompareTag(string tag)
     {
-        private static Scene active;
-        private static string next;
+        return gameObject.CompareTag(tag);
+    }
+}
 
-        public static void LoadScene(string sceneName)
+public class Behaviour : Component
+{
+    public bool enabled = true;
+}
+
+public class MonoBehaviour : Behaviour
+{
+    internal bool started;
+    private List<Coroutine> routines = new List<Coroutine>();
+
+    public Coroutine StartCoroutine(IEnumerator routine)
+    {
+        var coroutine = new Coroutine { routine = routine, frame = Engine.frame };
+        if (coroutine.Step())
         {
-            next = sceneName;
+            routines.Add(coroutine);
         }
+        return coroutine;
+    }
 
-        public static Scene GetActiveScene()
+    public void StopCoroutine(IEnumerator routine)
+    {
+        routines.RemoveAll(c => c.routine == routine);
+    }
+
+    internal void Call(string name, params object[] args)
+    {
+        var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        var method = GetType().GetMethod(name, flags, null, args.Select(a => a.GetType()).ToArray(), null);
+        if (method != null && method.Invoke(this, args) is IEnumerator routine)
         {
-            return active;
+            StartCoroutine(routine);
         }
+    }
 
-        // Der Wechsel wirkt zum nächsten Frame, wie in Unity
-        internal static void Load()
+    internal void RunCoroutines()
+    {
+        routines.RemoveAll(c => !c.Tick());
+    }
+}
+
+public class Coroutine
+{
+    internal IEnumerator routine;
+    internal int frame;
+    private float wait;
+
+    internal bool Step()
+    {
+        if (!routine.MoveNext())
         {
-            if (next != null)
+            return false;
+        }
+        wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
+        return true;
+    }
+
+    internal bool Tick()
+    {
+        if (frame == Engine.frame)
+        {
+            return true;
+        }
+        wait -= Time.deltaTime;
+        return wait > 0 || Step();
+    }
+}
+
+public class WaitForSeconds
+{
+    internal float seconds;
+
+    public WaitForSeconds(float seconds)
+    {
+        this.seconds = seconds;
+    }
+}
+
+public class Transform
+{
+    public Vector3 position;
+    public Vector3 localScale = new Vector3(1, 1, 1);
+    public Vector3 eulerAngles;
+
+    public void Rotate(Vector3 eulers)
+    {
+        eulerAngles = new Vector3((eulerAngles.x + eulers.x) % 360, (eulerAngles.y + eulers.y) % 360, (eulerAngles.z + eulers.z) % 360);
+    }
+}
+
+// Der Host: Unitys Player, der die Szenen baut und die Frames laufen lässt
+public static class Engine
+{
+    public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+    internal static int frame;
+
+    // Ein Frame: Szenenwechsel, Start, FixedUpdate, Update, dann die Coroutinen
+    public static void Frame()
+    {
+        SceneManager.Load();
+        frame++;
+        Each(b =>
+        {
+            if (!b.started)
             {
-                GameObject.all.Clear();
-                active.name = next;
-                next = null;
-                Engine.scenes[active.name]();
+                b.started = true;
+                b.Call("Start");
+            }
+        });
+        Each(b => b.Call("FixedUpdate"));
+        Each(b => b.Call("Update"));
+        Each(b => b.RunCoroutines());
+        GameObject.all.RemoveAll(o => o.destroyed);
+        Input.down.Clear();
+    }
+
+    private static void Each(Action<MonoBehaviour> action)
+    {
+        foreach (var o in GameObject.all.ToArray())
+        {
+            foreach (var behaviour in o.components.OfType<MonoBehaviour>().ToArray())
+            {
+                if (o.activeSelf && !o.destroyed)
+                {
+                    action(behaviour);
+                }
             }
         }
     }
