@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Tilemaps;
@@ -15,6 +17,12 @@ using static Scenes;
 
 public class GameTests
 {
+    // Die Highscore-Anfragen gehen an den Stand-in auf einem freien Port
+    static GameTests()
+    {
+        HttpClient.DefaultProxy = new WebProxy(ScoreServer.Start(0).Urls.First());
+    }
+
     public GameTests()
     {
         Register();
@@ -275,5 +283,34 @@ public class GameTests
         Assert.False(tiles.enabled);
         Touch(forest, "OnTriggerExit2D", player);
         Assert.True(tiles.enabled);
+    }
+
+    [Fact]
+    public void LevelEndPostsNewBestOnlyWithName()
+    {
+        foreach (var name in new[] { " ", "carla" })
+        {
+            PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetString("name", name);
+            Load("MainMenu");
+            Engine.Frame();
+            string before = list.text;
+            Load("Level1");
+            Touch(player, "OnTriggerEnter2D", end);
+            Frames(3);
+            Assert.Equal(name == " ", list.text == before);
+        }
+        Assert.Contains("carla 0\n\n", list.text);
+    }
+
+    [Fact]
+    public void InsertedHighscoreShowsAtTheNextReload()
+    {
+        Load("MainMenu");
+        canvas.GetComponent<DataBase>().insertHighscore("dora", "4.5");
+        Frames(370);
+        Assert.DoesNotContain("dora", list.text);
+        Frames(10);
+        Assert.Contains("dora 4.5\n\n", list.text);
     }
 }
