@@ -158,7 +158,7 @@ public class Rigidbody2D : Component
 {
     public Vector2 velocity;
 
-    // Masse 1, wirkt im nächsten Physikschritt
+    // Masse 1: Kraft mal fixedDeltaTime
     public void AddForce(Vector2 force)
     {
         velocity += force * Time.fixedDeltaTime;
