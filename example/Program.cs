@@ -8,8 +8,6 @@ using static Scenes;
 
 public static class Program
 {
-    private static string Scene => SceneManager.GetActiveScene().name;
-
     private static void Show(string line)
     {
         Console.WriteLine(line);
@@ -18,7 +16,7 @@ public static class Program
     private static void Menu()
     {
         Frames(2);
-        Show($"{Scene}: best time {best.text}, {total.text}, health {PlayerPrefs.GetInt("HealthPlayer")}, highscores: {list.text.Replace("\n\n", "; ")}");
+        Show($"{SceneName}: best time {best.text}, {total.text}, health {PlayerPrefs.GetInt("HealthPlayer")}, highscores: {list.text.Replace("\n\n", "; ")}");
     }
 
     public static void Main()
@@ -31,7 +29,7 @@ public static class Program
         Show($"Name saved: {PlayerPrefs.GetString("name")}");
         shop.GetComponent<BuyUpgrade>().buyUpgradeHealth();
         canvas.GetComponent<ButtonHandler>().loadingScreen("Level1");
-        for (string shown = ""; Scene == "MainMenu"; Engine.Frame())
+        for (string shown = ""; SceneName == "MainMenu"; Engine.Frame())
         {
             if (loading.text != shown && (loading.text == "1%" || loading.text == "99%"))
             {
@@ -45,7 +43,7 @@ public static class Program
         Input.Press(KeyCode.LeftArrow);
         Frames(5);
         Input.Release(KeyCode.LeftArrow);
-        Show($"{Scene}, left: velocity x {body.velocity.x}, scale x {player.transform.localScale.x}, running {animator.GetBool("isRunning")}");
+        Show($"{SceneName}, left: velocity x {body.velocity.x}, scale x {player.transform.localScale.x}, running {animator.GetBool("isRunning")}");
         Input.Press(KeyCode.RightArrow);
         Land(feet, ground);
         Show($"Right: jump, velocity y {Jump(body)}, double jump {Jump(body)}, third jump {Jump(body)}, scale x {player.transform.localScale.x}");
@@ -68,10 +66,10 @@ public static class Program
         Touch(player, "OnTriggerEnter2D", groundEnd);
         Input.Release(KeyCode.RightArrow);
         Engine.Frame();
-        Show($"Fell: {Scene}, SceneIn {PlayerPrefs.GetString("SceneIn")}");
+        Show($"Fell: {SceneName}, SceneIn {PlayerPrefs.GetString("SceneIn")}");
         Tap(KeyCode.R);
         Engine.Frame();
-        Show($"R: {Scene}");
+        Show($"R: {SceneName}");
 
         Input.Press(KeyCode.RightArrow);
         Frames(100);
@@ -89,7 +87,7 @@ public static class Program
         canvas.GetComponent<ButtonHandler>().goTo("Tutorial");
         Engine.Frame();
         body = player.GetComponent<Rigidbody2D>();
-        Show($"{Scene} at x 0: camera allowed {camera.GetComponent<Camera>().allowed}");
+        Show($"{SceneName} at x 0: camera allowed {camera.GetComponent<Camera>().allowed}");
         Input.Press(KeyCode.LeftArrow);
         player.transform.position = new Vector3(2, 0, 0);
         Frames(3);
@@ -100,7 +98,7 @@ public static class Program
         Show($"On Ground_Top: jump {Jump(body)}");
         Touch(player, "OnTriggerEnter2D", groundEnd);
         Engine.Frame();
-        Show($"Fell: {Scene}, SceneIn {PlayerPrefs.GetString("SceneIn")}");
+        Show($"Fell: {SceneName}, SceneIn {PlayerPrefs.GetString("SceneIn")}");
         retry.GetComponent<ButtonHandler>().goTo("MainMenu");
         Menu();
         reset.GetComponent<ButtonHandler>().resetCoins();

@@ -13,6 +13,8 @@ public static class Scenes
     public static GameObject[] coins;
     public static Text best, total, list, loading, coinsLabel, healthLabel;
 
+    public static string SceneName => SceneManager.GetActiveScene().name;
+
     public static void Register()
     {
         Engine.scenes["MainMenu"] = MainMenu;

@@ -34,8 +34,6 @@ public class GameTests
         }
     }
 
-    private static string Scene => SceneManager.GetActiveScene().name;
-
     private static (double, double, double) At(GameObject o)
     {
         var p = o.transform.position;
@@ -58,11 +56,11 @@ public class GameTests
         var handler = canvas.GetComponent<ButtonHandler>();
         handler.goTo("Tutorial");
         Engine.Frame();
-        Assert.Equal("Tutorial", Scene);
+        Assert.Equal("Tutorial", SceneName);
         PlayerPrefs.SetString("SceneIn", "Level1");
         handler.goTo();
         Engine.Frame();
-        Assert.Equal("Level1", Scene);
+        Assert.Equal("Level1", SceneName);
         handler.goTo("Quit");
         Assert.True(Application.quitted);
         Application.quitted = false;
@@ -79,12 +77,12 @@ public class GameTests
         Assert.False(canvas.activeSelf);
         Assert.True(loadingCamera.activeSelf);
         var shown = new List<string>();
-        for (int i = 0; i < 1000 && Scene == "MainMenu"; i++)
+        for (int i = 0; i < 1000 && SceneName == "MainMenu"; i++)
         {
             Engine.Frame();
             shown.Add(loading.text);
         }
-        Assert.Equal("Level1", Scene);
+        Assert.Equal("Level1", SceneName);
         Assert.Equal(Enumerable.Range(1, 99).Select(p => $"{p}%"), shown.Where(t => t != "").Distinct());
     }
 
@@ -241,16 +239,16 @@ public class GameTests
         Load("Level1");
         Touch(player, "OnTriggerEnter2D", groundEnd);
         Engine.Frame();
-        Assert.Equal("DeathScene", Scene);
+        Assert.Equal("DeathScene", SceneName);
         Tap(KeyCode.R);
         Engine.Frame();
-        Assert.Equal("Level1", Scene);
+        Assert.Equal("Level1", SceneName);
         Load("Tutorial");
         Touch(player, "OnTriggerEnter2D", groundEnd);
         Engine.Frame();
         retry.GetComponent<ButtonHandler>().goTo();
         Engine.Frame();
-        Assert.Equal("Tutorial", Scene);
+        Assert.Equal("Tutorial", SceneName);
     }
 
     [Fact]
@@ -266,7 +264,7 @@ public class GameTests
             Touch(player, "OnTriggerEnter2D", end);
             Touch(player, "OnTriggerEnter2D", end);
             Engine.Frame();
-            Assert.Equal("MainMenu", Scene);
+            Assert.Equal("MainMenu", SceneName);
             Assert.Equal(0.18f, PlayerPrefs.GetFloat("TimeUsed"), 3);
             Assert.Equal(250, PlayerPrefs.GetInt("CoinsGesamt"));
         }
