@@ -164,6 +164,7 @@ public static class Scenes
         Set(camera.AddComponent<Camera>(), "player", player);
         Set(Set(player.AddComponent<PlayerMovement>(), "camera", camera), "animator", player.AddComponent<Animator>());
         groundTop = Make("GroundTop", "Ground_Top");
+        groundTop.transform.position = new Vector3(3, -1, 0);
         groundEnd = Make("GroundEnd", "Ground_End");
     }
 }

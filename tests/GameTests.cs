@@ -167,6 +167,10 @@ public class GameTests
         Assert.True(Jump(body) > 0);
         Assert.True(Jump(body) > 0);
         Assert.Equal(-1, Jump(body));
+        groundTop.transform.eulerAngles = new Vector3(0, 0, 60);
+        Touch(player, "OnTriggerStay2D", groundTop);
+        Assert.Equal(-1, Jump(body));
+        groundTop.transform.eulerAngles = new Vector3(0, 0, 20);
         Touch(player, "OnTriggerStay2D", groundTop);
         Assert.True(Jump(body) > 0);
     }
@@ -252,7 +256,7 @@ public class GameTests
     }
 
     [Fact]
-    public void LevelEndStoresOnlyBetterTimeOnce()
+    public void LevelEndStoresOnlyBetterTimeOnceAndAlwaysTheCoins()
     {
         Load("MainMenu");
         for (int run = 0; run < 2; run++)
@@ -266,7 +270,7 @@ public class GameTests
             Engine.Frame();
             Assert.Equal("MainMenu", SceneName);
             Assert.Equal(0.18f, PlayerPrefs.GetFloat("TimeUsed"), 3);
-            Assert.Equal(250, PlayerPrefs.GetInt("CoinsGesamt"));
+            Assert.Equal(250 * (run + 1), PlayerPrefs.GetInt("CoinsGesamt"));
         }
     }
 

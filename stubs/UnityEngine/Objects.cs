@@ -176,6 +176,16 @@ public class Transform
     public Vector3 localScale = new Vector3(1, 1, 1);
     public Vector3 eulerAngles;
 
+    // Die Oberseite nach der Drehung: Unity dreht um z, dann um x, dann um y
+    public Vector3 up
+    {
+        get
+        {
+            double r = Math.PI / 180, x = eulerAngles.x * r, y = eulerAngles.y * r, z = eulerAngles.z * r;
+            return new Vector3((float)(Math.Cos(z) * Math.Sin(x) * Math.Sin(y) - Math.Sin(z) * Math.Cos(y)), (float)(Math.Cos(z) * Math.Cos(x)), (float)(Math.Sin(z) * Math.Sin(y) + Math.Cos(z) * Math.Sin(x) * Math.Cos(y)));
+        }
+    }
+
     public void Rotate(Vector3 eulers)
     {
         eulerAngles = new Vector3((eulerAngles.x + eulers.x) % 360, (eulerAngles.y + eulers.y) % 360, (eulerAngles.z + eulers.z) % 360);

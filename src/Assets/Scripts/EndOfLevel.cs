@@ -23,8 +23,8 @@ public class EndOfLevel : MonoBehaviour
                         string name = PlayerPrefs.GetString("name");
                         GetComponent<updateDatabase>().updateHighscore(name, decima.ToString());
                     }
-                    PlayerPrefs.SetInt("CoinsGesamt", PlayerPrefs.GetInt("CoinsGesamt") + GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerCoins>().coins);
                 }
+                PlayerPrefs.SetInt("CoinsGesamt", PlayerPrefs.GetInt("CoinsGesamt") + GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerCoins>().coins);
                 SceneManager.LoadScene("MainMenu");
             } 
         }

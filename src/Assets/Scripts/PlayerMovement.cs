@@ -113,7 +113,7 @@ public class PlayerMovement : MonoBehaviour
     {
         var uppers = Vector3.up;
         var maxDegreesDelta = 30f;
-        if (collision.CompareTag("Ground_Top") && Vector3.Angle(collision.gameObject.transform.position, uppers) <= maxDegreesDelta)
+        if (collision.CompareTag("Ground_Top") && Vector3.Angle(collision.gameObject.transform.up, uppers) <= maxDegreesDelta)
         {
             inAir = false;
             doubleJump = true;
