@@ -111,9 +111,8 @@ public class PlayerMovement : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        var uppers = Vector3.up;
-        var maxDegreesDelta = 30f;
-        if (collision.CompareTag("Ground_Top") && Vector3.Angle(collision.gameObject.transform.up, uppers) <= maxDegreesDelta)
+        var maxSlope = 30f;
+        if (collision.CompareTag("Ground_Top") && Vector3.Angle(collision.gameObject.transform.up, Vector3.up) <= maxSlope)
         {
             inAir = false;
             doubleJump = true;
