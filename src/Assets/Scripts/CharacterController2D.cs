@@ -28,7 +28,7 @@ public class CharacterController2D : MonoBehaviour
     private bool firstTime = true;
     public float time;
 
-    private bool jumpa;
+    private bool jumpBuffered;
     private float jumpPressedTime = 0.75f;
 
     void Start()
@@ -70,15 +70,15 @@ public class CharacterController2D : MonoBehaviour
         }
         
         jumpPressed = Input.GetKeyDown(KeyCode.Space);
-        if(!jumpa) 
+        if(!jumpBuffered) 
         {
-            jumpa = jumpPressed;
+            jumpBuffered = jumpPressed;
         }
         JumpController();
 
-        if (jumpPressedTime <= 0f && jumpa) 
+        if (jumpPressedTime <= 0f && jumpBuffered) 
         {
-            jumpa = false;
+            jumpBuffered = false;
             jumpPressedTime = 0.75f;
         } 
         else 
