@@ -4,11 +4,11 @@ using UnityEngine.UI;
 
 public class GetCoins : MonoBehaviour
 {
-    private float coins;
+    private float timeUsed;
     public Text ausgabe;
     void Start()
     {
-        coins = PlayerPrefs.GetFloat("TimeUsed");
-        ausgabe.text = $"{coins}";
+        timeUsed = PlayerPrefs.GetFloat("TimeUsed");
+        ausgabe.text = $"{timeUsed}";
     }
 }
