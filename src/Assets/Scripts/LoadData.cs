@@ -9,20 +9,19 @@ public class LoadData : MonoBehaviour
 
     private float updateTime = 7.5f;
 
-    private string InsertURLUpWEB = "scores.example/Select.php";
-    private string InsertURLUpPC = "testscores.example/Select.php";
+    private string SelectURLWEB = "scores.example/Select.php";
+    private string SelectURLPC = "testscores.example/Select.php";
 
     public string[] splitted;
 
     public IEnumerator Start()
     {
-        int i = 0;
-        WWW data = new WWW(InsertURLUpPC);     //  Lädt die Daten in ein Array
+        WWW data = new WWW(SelectURLPC);     //  Lädt die Daten in ein Array
         yield return data;
         text.text = "";
 
         string[] fDataString = data.text.Split(new char[] { '|' });
-        for (i = 0; i < fDataString.Length - 1; i++)
+        for (int i = 0; i < fDataString.Length - 1; i++)
         {
             text.text += fDataString[i] + "\n\n";
         }
@@ -43,13 +42,12 @@ public class LoadData : MonoBehaviour
 
     public IEnumerator data() 
     {
-        int i = 0;
-        WWW data = new WWW(InsertURLUpPC);     //  Lädt die Daten in ein Array
+        WWW data = new WWW(SelectURLPC);     //  Lädt die Daten in ein Array
         yield return data;
         text.text = "";
 
         string[] fDataString = data.text.Split(new char[] { '|' });
-        for (i = 0; i < fDataString.Length - 1; i++)
+        for (int i = 0; i < fDataString.Length - 1; i++)
         {
             text.text += fDataString[i] + "\n\n";
         }
